@@ -1,0 +1,11 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+	/// <summary>
+	/// R must implement Result, so the callback can always read getStatus.
+	/// </summary>
+	public interface ResultCallback<R>
+		where R:Com.Google.Android.Gms.Common.Api.Result
+	{
+		void onResult(R arg_Result_1);
+	}
+}
