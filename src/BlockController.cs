@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.UI;
 
 /// <summary>
 /// Runs the game HUD: score and total-distance bar, popups gated by GM.menuChk, the end-of-round

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 /// <summary>
 /// Play-screen controller. The static flags below are one-shot requests from other scripts. The
