@@ -202,7 +202,7 @@ public class BlockController : MonoBehaviour
 
             // Runs once: resultDubleRewardChk is cleared before the total is credited, so the
             // score is not added twice per reward.
-            if (bonusScore < 0)
+            if (bonusScore <= 0)
             {
                 bonusScore = 0;
                 bonusPopScore.text = ((int)bonusScore).ToString() + " m";
@@ -251,7 +251,7 @@ public class BlockController : MonoBehaviour
             }
             gameOverPopScore.text = ((int)countScore).ToString()+" m";
 
-            if(countScore < 0)
+            if(countScore <= 0)
             {
                 countScore = 0;
                 gameOverPopScore.text = ((int)countScore).ToString() + " m";
@@ -467,7 +467,7 @@ public class BlockController : MonoBehaviour
 
     /// <summary>
     /// Menu states 0 and 5 end the round the same way. countTimeChk = curScore / 3 uses integer
-    /// division, so a score of 2 gives a rate of 0 and the count never ends.
+    /// division; a score of 0 gives a rate of 0, and the count-downs end at once, as they end at 0.
     /// </summary>
     public void Pause()
     {
