@@ -210,7 +210,7 @@ public static class Scenes
         bonus._num = Label("_num", gpm._bonusSuccesPop);
         Obj("RetryPopMgr", root).AddComponent<RetryPopMgr>()._ads = Label("_ads", bc._bonusPop, "x2");
 
-        GameObject decorations = Obj("StageObjMgr", bg.Stage1Bg);
+        GameObject decorations = Obj("StageObjMgr", root);
         StageObjMgr stageObj = decorations.AddComponent<StageObjMgr>();
         for (int i = 1; i <= 10; i++)
         {
