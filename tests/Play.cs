@@ -24,10 +24,12 @@ public abstract class Play : IDisposable
         Scenes.Register();
     }
 
+    /// <summary>A script that threw fails the test, though the engine went on as Unity does.</summary>
     public void Dispose()
     {
         Console.SetOut(console);
         if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
+        Assert.DoesNotContain("exception in ", Output);
     }
 
     /// <summary>The statics as a new process has them.</summary>
