@@ -27,16 +27,9 @@ namespace GoogleMobileAds.Api
         public override string ToString() { return width + "x" + height; }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type;
-        public double Amount;
-    }
+    public class Reward : EventArgs { }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
@@ -88,7 +81,7 @@ namespace GoogleMobileAds.Api
         {
             loaded = !AdStandIn.noFill;
             if (loaded) Raise(OnAdLoaded, EventArgs.Empty);
-            else Raise(OnAdFailedToLoad, new AdFailedToLoadEventArgs { Message = "No fill" });
+            else Raise(OnAdFailedToLoad, new AdFailedToLoadEventArgs());
         }
 
         public void Show()
@@ -97,7 +90,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("ads: rewarded video shown");
             Raise(OnAdOpening, EventArgs.Empty);
             Raise(OnAdStarted, EventArgs.Empty);
-            Raise(OnAdRewarded, new Reward { Type = "reward", Amount = 1 });
+            Raise(OnAdRewarded, new Reward());
             Raise(OnAdClosed, EventArgs.Empty);
         }
 
