@@ -65,6 +65,11 @@ public static class Commands
     // NGUI sends OnClick to the tapped tile.
     static void Tap(int row, int col)
     {
+        if (GameObject.FindGameObjectWithTag("NumBlockManeger") == null)
+        {
+            Console.WriteLine("no board in this scene");
+            return;
+        }
         GameObject tile = Tile(row, col);
         if (tile == null)
         {
