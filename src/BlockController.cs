@@ -466,8 +466,9 @@ public class BlockController : MonoBehaviour
     }
 
     /// <summary>
-    /// Menu states 0 and 5 end the round the same way. countTimeChk = curScore / 3 uses integer
-    /// division; a score of 0 gives a rate of 0, and the count-downs end at once, as they end at 0.
+    /// Menu states 0 and 5 end the round the same way. countTimeChk = curScore / 3 drains any
+    /// score in about 3 seconds; a score of 0 gives a rate of 0, and the count-downs end at once,
+    /// as they end at 0.
     /// </summary>
     public void Pause()
     {
@@ -484,7 +485,7 @@ public class BlockController : MonoBehaviour
             countScore = GM.curScore;
             bonusScore = GM.curScore;
             // A score of 300 gives 100 per second, so the count-down lasts about 3 seconds.
-            countTimeChk = GM.curScore / 3;
+            countTimeChk = GM.curScore / 3f;
 
 
             if (GM.bestScore < GM.curScore)
@@ -512,7 +513,7 @@ public class BlockController : MonoBehaviour
             gameOverPopScore.text = GM.curScore.ToString() + " m";
             countScore = GM.curScore;
             bonusScore = GM.curScore;
-            countTimeChk = GM.curScore / 3;
+            countTimeChk = GM.curScore / 3f;
 
 
             if (GM.bestScore < GM.curScore)
