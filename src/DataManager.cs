@@ -130,6 +130,7 @@ public class DataManager : MonoBehaviour
             GM.firstChk = saveInfo.save_firstChk;
             GM.noAdsChk = saveInfo.save_noAdsChk;
             GM.soundOnChk = saveInfo.save_soundOnChk;
+            GM.dogChangeChk = saveInfo.savedogChangeChk;
 
             if (saveInfo.save_stageChkNum == 0)
             {

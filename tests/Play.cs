@@ -39,7 +39,7 @@ public abstract class Play : IDisposable
         GM.bestScore = GM.curScore = GM.totalScore_s1 = GM.totalScore_s2 = 0;
         GM.stageChkNum = 1;
         GM.AnimalChangeChk = GM.item_Cleaner = GM.item_Upgrade = GM.languageNum = GM.menuChk = 0;
-        GM.noAdsChk = GM.soundOnChk = GM.numberOnChk = GM.renewalPopChk = false;
+        GM.noAdsChk = GM.soundOnChk = GM.numberOnChk = GM.renewalPopChk = GM.dogChangeChk = false;
         GM.BlockNum.Clear();
         DataManager.saveData = DataManager.loadData = false;
         BlockController.resultDubleRewardChk = false;

@@ -72,7 +72,9 @@ public class StartTests : Play
     {
         Welcome();
         Arrange(8, 8);
-        Run("swipe -100 0", "click OptionPopBtn", "click SoundOnBtn", "click NumberOnBtn", "click OptionPopClose", "click Pause", "quit");
+        Run("swipe -100 0", "click OptionPopBtn", "click SoundOnBtn", "click NumberOnBtn", "click OptionPopClose", "click Pause");
+        GM.dogChangeChk = true;
+        Run("quit");
         Assert.True(PlayerPrefs.HasKey("MemStrGDB"));
 
         Fresh();
@@ -84,6 +86,7 @@ public class StartTests : Play
         Assert.False(GM.soundOnChk);
         Assert.False(GM.numberOnChk);
         Assert.True(GM.renewalPopChk);
+        Assert.True(GM.dogChangeChk);
         Assert.Equal("Values_en", Localization.language);
     }
 
