@@ -59,6 +59,7 @@ public class FadeEffect : MonoBehaviour
 	/// UI.
 	/// </summary>
 	void FadeOutB1() {	// UI等で重なってしまい削除できないのを、ここで削除
+		CancelInvoke ("FadeOutWhite");
 		for (int i = 0; FbObj.Count > i; i++)
 		{
 			if (FbObj[i] != null && FbObj[i].gameObject != null) {
@@ -76,6 +77,7 @@ public class FadeEffect : MonoBehaviour
 	}
 	
 	void FadeInB1() {
+		CancelInvoke ("FadeOutWhite");
 		for (int i = 0; FbObj.Count > i; i++)
 		{
 			if (FbObj[i] != null && FbObj[i].gameObject != null) {
@@ -93,6 +95,7 @@ public class FadeEffect : MonoBehaviour
 	}
 
 	void FadeOutW1() {
+		CancelInvoke ("FadeOutWhite");
 		for (int i = 0; FbObj.Count > i; i++)
 		{
 			if (FbObj[i] != null && FbObj[i].gameObject != null) {
@@ -100,8 +103,8 @@ public class FadeEffect : MonoBehaviour
 			}
 		}
 		FbObj.Clear ();
-		// The white fade-out is added one second later; a request served during that second clears
-		// the list first, so the delayed overlay survives the next clear.
+		// The white fade-out is added one second later, unless a request served during that second
+		// cancels it.
 		Invoke ("FadeOutWhite", 1.0f);
 	}
 	// 白フェードアウト
@@ -112,6 +115,7 @@ public class FadeEffect : MonoBehaviour
 	}
 	
 	void FadeInW1() {
+		CancelInvoke ("FadeOutWhite");
 		for (int i = 0; FbObj.Count > i; i++)
 		{
 			if (FbObj[i] != null && FbObj[i].gameObject != null) {

@@ -189,6 +189,11 @@ public class MenuTests : Play
         Assert.True(Shown("FadeOutBlack") && !Shown("FadeInBlack"));
         Engine.Frame();
         Assert.True(Shown("FadeInBlack") && !Shown("FadeOutBlack"));
+        FadeEffect.fadeOut_white = true;
+        Engine.Frame();
+        FadeEffect.fadeIn_white = true;
+        Run("wait 1.1");
+        Assert.True(Shown("FadeInWhite") && !Shown("FadeOutWhite"));
 
         Assert.Equal(3100, Get<Renderer>("Particle").sortingOrder);
         Camera view = Get<Camera>("ViewportCamera");

@@ -197,6 +197,11 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Time.time + time });
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        }
+
         public void StartCoroutine(System.Collections.IEnumerator routine)
         {
             if (routine.MoveNext()) Engine.coroutines.Add(new Engine.Pending { owner = this, routine = routine });
