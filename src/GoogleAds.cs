@@ -36,7 +36,8 @@ public class GoogleAds : MonoBehaviour
     #endregion
     private AdRequest m_request;  
     bool is_Close_mInterstitialAd = false;
-    private BannerView bannerView;
+    // One banner for the session: each scene's GoogleAds replaces the one before it.
+    private static BannerView bannerView;
 
     public static bool googleRewardVideoShow = false;
     public static bool noAdsChk = false;
@@ -75,7 +76,8 @@ public class GoogleAds : MonoBehaviour
         if(noAdsChk == true)
         {
             noAdsChk = false;
-            bannerView.Hide();
+            if (bannerView != null)
+                bannerView.Hide();
         }
         if(bannerShow == true)
         {
@@ -111,7 +113,9 @@ public class GoogleAds : MonoBehaviour
     {
         string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
-        // Create a 320x50 banner at the bottom of the screen.
+        // The banner before it is destroyed; a 320x50 banner is created at the bottom of the screen.
+        if (bannerView != null)
+            bannerView.Destroy();
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         // Create an empty ad request.
         AdRequest.Builder req = new AdRequest.Builder();

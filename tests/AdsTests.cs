@@ -12,6 +12,9 @@ public class AdsTests : Play
         Assert.False(GM.noAdsChk);
         Run("click NoAdsPopClose");
         Assert.False(Shown("_NoadsPop"));
+        int destroyed = Count(Output, "ads: banner destroyed");
+        Run("click RestartButtonPush1", "click RestartButtonPush2");
+        Assert.Equal(destroyed + 1, Count(Output, "ads: banner destroyed"));
 
         UnityEngine.Purchasing.StoreController.paying = true;
         Run("click NoAdsBtn", "click NoadsYesBtn");

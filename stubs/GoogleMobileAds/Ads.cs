@@ -44,6 +44,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { loaded = !AdStandIn.noFill; }
         public void Show() { if (loaded) Debug.Log("ads: banner " + size + " shown at " + position); }
         public void Hide() { Debug.Log("ads: banner hidden"); }
+        public void Destroy() { Debug.Log("ads: banner destroyed"); }
     }
 
     public class InterstitialAd
