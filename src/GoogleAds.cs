@@ -96,7 +96,6 @@ public class GoogleAds : MonoBehaviour
             mInterstitialAd.Destroy();
 
         mInterstitialAd = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
-        AdRequest.Builder req = new AdRequest.Builder();
         AdRequest request = new AdRequest.Builder().Build();
         mInterstitialAd.LoadAd(request);
         // Register for ad events.
@@ -118,7 +117,6 @@ public class GoogleAds : MonoBehaviour
             bannerView.Destroy();
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         // Create an empty ad request.
-        AdRequest.Builder req = new AdRequest.Builder();
         AdRequest request = new AdRequest.Builder().Build();
 
         // Load the banner with the request.
