@@ -82,72 +82,69 @@ public class GM : MonoBehaviour, IStoreListener{
 
         if (languageNum == 0)
         {
-            SystemLanguage mLanguage = Application.systemLanguage;
+            string language = Application.systemLanguage.ToString();
 
-            string country = mLanguage.ToString();
-
-
-            if (country == "Korean")
+            if (language == "Korean")
             {
                 Localization.language = "Values_ko";
                 languageNum = 1;
             }
-            else if (country == "English")
+            else if (language == "English")
             {
                 Localization.language = "Values_en";
                 languageNum = 2;
             }
-            else if (country == "Russian")
+            else if (language == "Russian")
             {
                 Localization.language = "Values_ru";
                 languageNum = 3;
             }
-            else if (country == "French")
+            else if (language == "French")
             {
                 Localization.language = "Values_fr";
                 languageNum = 4;
             }
-            else if (country == "German")
+            else if (language == "German")
             {
                 Localization.language = "Values_de";
                 languageNum = 5;
             }
-            else if (country == "Spanish")
+            else if (language == "Spanish")
             {
                 Localization.language = "Values_es";
                 languageNum = 6;
             }
-            else if (country == "Portuguese")
+            else if (language == "Portuguese")
             {
                 Localization.language = "Values_pt";
                 languageNum = 7;
             }
-            else if (country == "Italian")
+            else if (language == "Italian")
             {
                 Localization.language = "Values_it";
                 languageNum = 8;
             }
-            else if (country == "Thai")
+            else if (language == "Thai")
             {
                 Localization.language = "Values_th";
                 languageNum = 9;
             }
-            else if (country == "Indonesian")
+            else if (language == "Indonesian")
             {
                 Localization.language = "Values_id";
                 languageNum = 10;
             }
-            else if (country == "Vietnamese")
+            else if (language == "Vietnamese")
             {
                 Localization.language = "Values_vi";
                 languageNum = 11;
             }
-            else if (country == "Turkish")
+            else if (language == "Turkish")
             {
                 Localization.language = "Values_tr";
                 languageNum = 12;
             }
-            else if (country == "Polish")
+            else if (language == "Polish")
             {
                 Localization.language = "Values_pl";
                 languageNum = 13;
