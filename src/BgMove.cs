@@ -127,8 +127,8 @@ public class BgMove : MonoBehaviour {
         {
             // _speed is still zero in the first frame after it stops, so the first frame moves
             // nothing and the speed is set to 1 after this step.
-            BgMove.meter -= (Time.deltaTime * BgMove._speed*1);
-            BgMove.gometer += (Time.deltaTime * BgMove._speed * 1);
+            BgMove.meter -= Time.deltaTime * BgMove._speed;
+            BgMove.gometer += Time.deltaTime * BgMove._speed;
             // With speed 1, meter falls by one unit per second, so a score of 64 scrolls for about
             // 64 seconds.
             _speed = 1;

@@ -479,7 +479,7 @@ public class NumBlock : MonoBehaviour {
 
             // For example, tapping a 32 tile makes it 64, shows "cat6" or "dog6", and unlocks
             // Cat_DB[5] or Cat_DB[19].
-            blockNumber *= 2;
+            blockNumber *= basedNumber;
 
             if (GM.AnimalChangeChk == 0)
             {
