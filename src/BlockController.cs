@@ -104,13 +104,13 @@ public class BlockController : MonoBehaviour
             totalMeter = GM.totalScore_s1 * 0.00001f;
             _totalMeter.value = totalMeter;
             // The thumb is pinned back to y = 27 after each value change.
-            _totalMeter.GetComponent<UISlider>().thumb.localPosition = new UnityEngine.Vector3(_totalMeter.GetComponent<UISlider>().thumb.localPosition.x, 27);
+            _totalMeter.thumb.localPosition = new UnityEngine.Vector3(_totalMeter.thumb.localPosition.x, 27);
         }
         else if(GM.stageChkNum == 2)
         {
             totalMeter = GM.totalScore_s2 * 0.000005f;
             _totalMeter.value = totalMeter;
-            _totalMeter.GetComponent<UISlider>().thumb.localPosition = new UnityEngine.Vector3(_totalMeter.GetComponent<UISlider>().thumb.localPosition.x, 27);
+            _totalMeter.thumb.localPosition = new UnityEngine.Vector3(_totalMeter.thumb.localPosition.x, 27);
 
         }
     }
@@ -185,13 +185,13 @@ public class BlockController : MonoBehaviour
                 totalMeter = GM.totalScore_s1 * 0.00001f;
                 NGUIDebug.Log(GM.totalScore_s1);
                 _totalMeter.value = totalMeter;
-                _totalMeter.GetComponent<UISlider>().thumb.localPosition = new UnityEngine.Vector3(_totalMeter.GetComponent<UISlider>().thumb.localPosition.x, 27);
+                _totalMeter.thumb.localPosition = new UnityEngine.Vector3(_totalMeter.thumb.localPosition.x, 27);
             }
             else if (GM.stageChkNum == 2)
             {
                 totalMeter = GM.totalScore_s2 * 0.000005f;
                 _totalMeter.value = totalMeter;
-                _totalMeter.GetComponent<UISlider>().thumb.localPosition = new UnityEngine.Vector3(_totalMeter.GetComponent<UISlider>().thumb.localPosition.x, 27);
+                _totalMeter.thumb.localPosition = new UnityEngine.Vector3(_totalMeter.thumb.localPosition.x, 27);
             }
             if (missleCount > 10)
             {
@@ -234,13 +234,13 @@ public class BlockController : MonoBehaviour
             {
                 totalMeter = GM.totalScore_s1 * 0.00001f;
                 _totalMeter.value = totalMeter;
-                _totalMeter.GetComponent<UISlider>().thumb.localPosition = new UnityEngine.Vector3(_totalMeter.GetComponent<UISlider>().thumb.localPosition.x, 27);
+                _totalMeter.thumb.localPosition = new UnityEngine.Vector3(_totalMeter.thumb.localPosition.x, 27);
             }
             else if (GM.stageChkNum == 2)
             {
                 totalMeter = GM.totalScore_s2 * 0.000005f;
                 _totalMeter.value = totalMeter;
-                _totalMeter.GetComponent<UISlider>().thumb.localPosition = new UnityEngine.Vector3(_totalMeter.GetComponent<UISlider>().thumb.localPosition.x, 27);
+                _totalMeter.thumb.localPosition = new UnityEngine.Vector3(_totalMeter.thumb.localPosition.x, 27);
             }
             
             if (missleCount > 10)
