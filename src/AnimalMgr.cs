@@ -4,27 +4,27 @@ public class AnimalMgr : MonoBehaviour {
 
     public bool newAnimalStartChk;
     public int animalNum;
-    float xtimer;
-    float ytimer;
+    float xSpeed;
+    float ySpeed;
     public UISprite body1;
     public UISprite body2;
 
 
     void Start () {
         // Starts every new animal moving down at 0.5 units per second.
-        ytimer = -0.5f;
+        ySpeed = -0.5f;
 
         // Odd numbers drift right (+0.1/s) and even numbers drift left, so odd slots use x > limit
         // and even slots use x < limit. A negative odd animalNum gives -1 here, matches neither
-        // branch and leaves xtimer at 0.
+        // branch and leaves xSpeed at 0.
         if (animalNum % 2 == 1)
         {
-            xtimer = 0.1f;
+            xSpeed = 0.1f;
         }
 
         else if (animalNum % 2 == 0)
         {
-            xtimer = -0.1f;
+            xSpeed = -0.1f;
         }
 
     }
@@ -36,7 +36,7 @@ public class AnimalMgr : MonoBehaviour {
         {
             // Translate moves in the object's own axes, but the limits below are tested against
             // localPosition.
-            gameObject.transform.Translate(xtimer * Time.deltaTime, ytimer * Time.deltaTime, 0);
+            gameObject.transform.Translate(xSpeed * Time.deltaTime, ySpeed * Time.deltaTime, 0);
             GetComponent<Animator>().SetTrigger("walk");
 
             // Each slot has a y floor where the descent ends and an x limit where the whole move
@@ -49,7 +49,7 @@ public class AnimalMgr : MonoBehaviour {
                 {
                     // Only the vertical speed is zeroed. Sideways drift continues until the x
                     // limit is passed.
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -40)
@@ -65,7 +65,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -16)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 48)
@@ -79,7 +79,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -80)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -103)
@@ -93,7 +93,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -80)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 53)
@@ -107,7 +107,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -8)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -123)
@@ -121,7 +121,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -63)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 142)
@@ -135,7 +135,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -55)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -185)
@@ -149,7 +149,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -6)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 211)
@@ -163,7 +163,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -80)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -245)
@@ -177,7 +177,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -81)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 226)
@@ -191,7 +191,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -10)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -263)
@@ -205,7 +205,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -20)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 309)
@@ -219,7 +219,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -61)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x > -322)
@@ -233,7 +233,7 @@ public class AnimalMgr : MonoBehaviour {
             {
                 if (gameObject.transform.localPosition.y < -81)
                 {
-                    ytimer = 0;
+                    ySpeed = 0;
                 }
 
                 if (gameObject.transform.localPosition.x < 318)
