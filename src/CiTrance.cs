@@ -5,41 +5,41 @@ using UnityEngine;
 /// </summary>
 public class CiTrance : MonoBehaviour
 {
-    float timer;
-    float timer2;
-    bool start_fade;
-    bool start2_fade;
+    float loadTimer;
+    float fadeTimer;
+    bool loadChk;
+    bool fadeChk;
     void Start()
     {
-        start2_fade = false;
-        start_fade = false;
-        timer = 0;
-        timer2 = 0;
+        fadeChk = false;
+        loadChk = false;
+        loadTimer = 0;
+        fadeTimer = 0;
 	}
 	
 	// Update is called once per frame
 	void Update ()
     {
-	    if(!start_fade)
+	    if(!loadChk)
         {
-            timer += Time.deltaTime;
+            loadTimer += Time.deltaTime;
 
-            if (!start2_fade)
+            if (!fadeChk)
             {
-                timer2 += Time.deltaTime;
-                if (timer2 > 2.5f)
+                fadeTimer += Time.deltaTime;
+                if (fadeTimer > 2.5f)
                 {
-                    start2_fade = true;
+                    fadeChk = true;
                     FadeEffect.fadeOut_white = true;
                 }
             }
             
-            if (timer > 5)
+            if (loadTimer > 5)
             {
-                timer = 0;
+                loadTimer = 0;
                 UnityEngine.SceneManagement.SceneManager.LoadScene(1);
                 // Set after LoadScene so the load is requested only once.
-                start_fade = true;
+                loadChk = true;
             }
         }
 	}
