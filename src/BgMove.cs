@@ -211,29 +211,29 @@ public class BgMove : MonoBehaviour {
                 if (GM.Cat_DB[i].AMOUNT == 1)
                 {
 
-                    GameObject temp = NGUITools.AddChild(AnimalPool.gameObject, animalObj);
-                    temp.SetActive(true);
+                    GameObject animal = NGUITools.AddChild(AnimalPool.gameObject, animalObj);
+                    animal.SetActive(true);
                     // Odd animal numbers enter from the left (-480) and even ones from the right
                     // (480).
                     if ((i + 1) % 2 == 1)
                     {
-                        temp.transform.localPosition = new Vector3(-480, 0, 0);
+                        animal.transform.localPosition = new Vector3(-480, 0, 0);
                     }
                     else if ((i + 1) % 2 == 0)
                     {
-                        temp.transform.localPosition = new Vector3(480, 0, 0);
+                        animal.transform.localPosition = new Vector3(480, 0, 0);
                     }
-                    temp.GetComponent<AnimalMgr>().newAnimalStartChk = true;
-                    temp.GetComponent<AnimalMgr>().animalNum = i + 1;
+                    animal.GetComponent<AnimalMgr>().newAnimalStartChk = true;
+                    animal.GetComponent<AnimalMgr>().animalNum = i + 1;
 
                     
                     // Each animal gets its own panel depth above 4, so later animals draw in front
                     // of earlier ones.
-                    temp.GetComponent<UIPanel>().depth = 4 + i + 1;
-                    temp.GetComponent<AnimalMgr>().body1.spriteName = "cat" + (i + 1) + "_w_1";
-                    temp.GetComponent<AnimalMgr>().body2.spriteName = "cat" + (i + 1) + "_w_2";
-                    temp.GetComponent<AnimalMgr>().body1.MakePixelPerfect();
-                    temp.GetComponent<AnimalMgr>().body2.MakePixelPerfect();
+                    animal.GetComponent<UIPanel>().depth = 4 + i + 1;
+                    animal.GetComponent<AnimalMgr>().body1.spriteName = "cat" + (i + 1) + "_w_1";
+                    animal.GetComponent<AnimalMgr>().body2.spriteName = "cat" + (i + 1) + "_w_2";
+                    animal.GetComponent<AnimalMgr>().body1.MakePixelPerfect();
+                    animal.GetComponent<AnimalMgr>().body2.MakePixelPerfect();
                   
                     GM.Cat_DB[i].AMOUNT = 2;
                    
@@ -249,27 +249,27 @@ public class BgMove : MonoBehaviour {
                 if (GM.Cat_DB[i].AMOUNT == 1)
                 {
 
-                    GameObject temp = NGUITools.AddChild(AnimalPool.gameObject, animalObj);
-                    temp.SetActive(true);
+                    GameObject animal = NGUITools.AddChild(AnimalPool.gameObject, animalObj);
+                    animal.SetActive(true);
                     if ((i + 1) % 2 == 1)
                     {
-                        temp.transform.localPosition = new Vector3(-480, 0, 0);
+                        animal.transform.localPosition = new Vector3(-480, 0, 0);
                     }
                     else if ((i + 1) % 2 == 0)
                     {
-                        temp.transform.localPosition = new Vector3(480, 0, 0);
+                        animal.transform.localPosition = new Vector3(480, 0, 0);
                     }
-                    temp.GetComponent<AnimalMgr>().newAnimalStartChk = true;
+                    animal.GetComponent<AnimalMgr>().newAnimalStartChk = true;
                     // Dog numbers restart at 1: index 14 becomes dog1, which is why the sprite
                     // names and depth use i - 13.
-                    temp.GetComponent<AnimalMgr>().animalNum = i - 13;
+                    animal.GetComponent<AnimalMgr>().animalNum = i - 13;
 
                   
-                    temp.GetComponent<UIPanel>().depth = 4 + i - 13;
-                    temp.GetComponent<AnimalMgr>().body1.spriteName = "dog" + (i - 13) + "_w_1";
-                    temp.GetComponent<AnimalMgr>().body2.spriteName = "dog" + (i - 13) + "_w_2";
-                    temp.GetComponent<AnimalMgr>().body1.MakePixelPerfect();
-                    temp.GetComponent<AnimalMgr>().body2.MakePixelPerfect();
+                    animal.GetComponent<UIPanel>().depth = 4 + i - 13;
+                    animal.GetComponent<AnimalMgr>().body1.spriteName = "dog" + (i - 13) + "_w_1";
+                    animal.GetComponent<AnimalMgr>().body2.spriteName = "dog" + (i - 13) + "_w_2";
+                    animal.GetComponent<AnimalMgr>().body1.MakePixelPerfect();
+                    animal.GetComponent<AnimalMgr>().body2.MakePixelPerfect();
                  
                     GM.Cat_DB[i].AMOUNT = 2;
                   
