@@ -7,7 +7,7 @@ using UnityEngine;
 [Serializable]
 public class GMDBMgr : MonoBehaviour
 {
-    Dictionary<int, ItemInfo> saveGDB_Test = new Dictionary<int, ItemInfo>();
+    Dictionary<int, ItemInfo> saveGDB = new Dictionary<int, ItemInfo>();
 
     public static bool saveData = false;
     public static bool loadData = false;
@@ -57,18 +57,17 @@ public class GMDBMgr : MonoBehaviour
             bf.Binder = new SaveDataBinder();
 
 
-            saveGDB_Test = (Dictionary<int, ItemInfo>)bf.Deserialize(ms);
+            saveGDB = (Dictionary<int, ItemInfo>)bf.Deserialize(ms);
         }
     }
     void SaveData()
     {
-        saveGDB_Test = new Dictionary<int, ItemInfo>();
-        saveGDB_Test = GM.Cat_DB;
+        saveGDB = GM.Cat_DB;
 
         BinaryFormatter bf = new BinaryFormatter();
         MemoryStream ms = new MemoryStream();
 
-        bf.Serialize(ms, saveGDB_Test);
+        bf.Serialize(ms, saveGDB);
         string MemStr = Convert.ToBase64String(ms.GetBuffer());
         PlayerPrefs.SetString("MemStrGDB", MemStr);
         PlayerPrefs.Save();
